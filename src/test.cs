@@ -52,7 +52,7 @@ public class aMistakeMain : BaseUnityPlugin {
     {
         orig(self, leaser, rCam);
         
-        ((FFacetElementNode)leaser.sprites[1]).SetElementByName("customSprites/charlie");
+        leaser.sprites[1].SetElementByName("customSprites/charlie");
         leaser.sprites[1].color = Color.white;
     }
 

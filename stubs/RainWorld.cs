@@ -43,13 +43,13 @@ public class MirosBirdGraphics {
     public void InitiateSprites(Leaser leaser, RoomCamera rCam) => On.MirosBirdGraphics.InitiateSprites?.Invoke((self, l, c) => l.sprites = [new(), new()], this, leaser, rCam);
     public void ApplyPalette(Leaser leaser, RoomCamera rCam, RoomPalette palette) => On.MirosBirdGraphics.ApplyPalette?.Invoke((self, l, c, p) => { foreach (var s in l.sprites) s.color = p.color; }, this, leaser, rCam, palette);
 }
-public class RoomCamera { public class SpriteLeaser { public FFacetElementNode[] sprites; } }
+public class RoomCamera { public class SpriteLeaser { public FSprite[] sprites; } }
 public record RoomPalette(Color color);
 public static class Futile { public static FAtlasManager atlasManager = new(); }
 public class FAtlasManager : System.Collections.Generic.Dictionary<string, byte[]> {
     public void LoadImage(string path) => this[path] = System.IO.File.ReadAllBytes(path + ".png");
 }
-public class FFacetElementNode {
+public class FSprite {
     public string element;
     public Color color;
     public void SetElementByName(string name) => element = Futile.atlasManager.ContainsKey(name) ? name : throw new Exception("No image " + name);
